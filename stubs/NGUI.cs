@@ -7,18 +7,13 @@ public class UIWidget : MonoBehaviour
 {
     public enum Pivot
     {
-        TopLeft,
-        Top,
-        TopRight,
         Left,
-        Center,
         Right,
-        BottomLeft,
+        Top,
         Bottom,
-        BottomRight,
     }
 
-    public Pivot pivot = Pivot.Center;
+    public Pivot pivot;
     public int width = 100;
     public int height = 100;
     public Color color = new Color(1, 1, 1, 1);
