@@ -182,7 +182,7 @@ public static class Host
     public static string Status()
     {
         return "level " + Data.currentID + " path " + string.Join(" ", Data.blockGroup.Select(b => b.position.ToString()))
-            + " won " + Data.isWin + " highest " + Data.hightLevel;
+            + " won " + Data.isWin + " highest " + Data.highLevel;
     }
 
     static Vector3 Point(string[] words)

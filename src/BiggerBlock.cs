@@ -18,7 +18,7 @@ public class BiggerBlock : BaseBlock
     /// its scale child and shrinks it. Every other neighbour hides its scale child and becomes
     /// unconnectable.
     /// </summary>
-    public void ConnectChect()
+    public void ConnectCheck()
     {
         if (Data.blockGroup.Count >= 1 && Data.blockGroup[Data.blockGroup.Count - 1].GetComponent<BaseBlock>().effect == "Bigger")
         {

@@ -63,7 +63,7 @@ public class ConnectCheck : MonoBehaviour
         }
         if (BiggerBlock.Inst != null)
         {
-            BiggerBlock.Inst.ConnectChect();
+            BiggerBlock.Inst.ConnectCheck();
         }
         if (ExpandBlock.Inst != null)
         {
@@ -96,19 +96,19 @@ public class ConnectCheck : MonoBehaviour
         float angle = Tools.GetAngle(Data.blockGroup, "right");
         if (angle == 0)
         {
-            manager.RightDiection();
+            manager.RightDirection();
         }
         else if (angle == 180)
         {
-            manager.LeftDiection();
+            manager.LeftDirection();
         }
         else if (Tools.GetDot(Data.blockGroup, "up") > 0)
         {
-            manager.UpDiection();
+            manager.UpDirection();
         }
         else
         {
-            manager.DownDiection();
+            manager.DownDirection();
         }
     }
 
@@ -162,10 +162,10 @@ public class ConnectCheck : MonoBehaviour
     {
         Data.isWin = true;
         SoundManager.Inst.PlayWin();
-        if (Data.currentID == Data.hightLevel && Data.hightLevel < 80)
+        if (Data.currentID == Data.highLevel && Data.highLevel < 80)
         {
-            Data.hightLevel++;
-            PlayerPrefs.SetInt("higtLevel", Data.hightLevel);
+            Data.highLevel++;
+            PlayerPrefs.SetInt("higtLevel", Data.highLevel);
             PlayerPrefs.Save();
         }
         StartCoroutine(NextLevel());

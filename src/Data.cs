@@ -4,7 +4,7 @@ using UnityEngine;
 public class Data
 {
     public static int currentID;
-    public static int hightLevel;
+    public static int highLevel;
     public static int Levelvalue;
     public static bool isWin;
     public static bool PlayBGMusic;

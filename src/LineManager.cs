@@ -13,25 +13,25 @@ public class LineManager : MonoBehaviour
         widget = GetComponent<UIWidget>();
     }
 
-    public void RightDiection()
+    public void RightDirection()
     {
         widget.pivot = UIWidget.Pivot.Left;
         tween = DOTween.To(() => value, x => value = x, Data.connectLength, time)
        .OnUpdate(() => { widget.width = value; });
     }
-    public void LeftDiection()
+    public void LeftDirection()
     {
         widget.pivot = UIWidget.Pivot.Right;
         tween = DOTween.To(() => value, x => value = x, Data.connectLength, time)
        .OnUpdate(() => { widget.width = value; });
     }
-    public void UpDiection()
+    public void UpDirection()
     {
         widget.pivot = UIWidget.Pivot.Top;
         tween = DOTween.To(() => value, x => value = x, Data.connectLength, time)
      .OnUpdate(() => { widget.height = value; });
     }
-    public void DownDiection()
+    public void DownDirection()
     {
         widget.pivot = UIWidget.Pivot.Bottom;
         tween = DOTween.To(() => value, x => value = x, Data.connectLength, time)

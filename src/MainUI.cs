@@ -150,7 +150,7 @@ public class MainUI : MonoBehaviour {
 
 	{
 
-		if(Data.hightLevel==80)
+		if(Data.highLevel==80)
 
 		{
 
@@ -160,7 +160,7 @@ public class MainUI : MonoBehaviour {
 
 		}
 
-		highLevel.value=singleLength*Data.hightLevel;
+		highLevel.value=singleLength*Data.highLevel;
 
 	}
 
@@ -204,7 +204,7 @@ public class MainUI : MonoBehaviour {
 
 		{
 
-			if(Data.hightLevel==80)
+			if(Data.highLevel==80)
 
 			{
 
@@ -264,7 +264,7 @@ public class MainUI : MonoBehaviour {
 
 		}
 
-		else if(Data.currentID<Data.hightLevel)
+		else if(Data.currentID<Data.highLevel)
 
 		{
 
@@ -298,7 +298,7 @@ public class MainUI : MonoBehaviour {
 
 		{
 
-			Data.hightLevel=80;
+			Data.highLevel=80;
 
 		}
 

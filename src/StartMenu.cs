@@ -106,13 +106,13 @@ public class StartMenu : MonoBehaviour {
 
 	{
 
-		Data.hightLevel=PlayerPrefs.GetInt("higtLevel");
+		Data.highLevel=PlayerPrefs.GetInt("higtLevel");
 
-		if(Data.hightLevel==0)
+		if(Data.highLevel==0)
 
 		{
 
-			Data.hightLevel=1;
+			Data.highLevel=1;
 
 		}
 

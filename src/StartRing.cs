@@ -26,7 +26,7 @@ public class StartRing : MonoBehaviour {
 
 	
 
-	float liftTime=2.5f;
+	float lifeTime=2.5f;
 
 	
 
@@ -40,7 +40,7 @@ public class StartRing : MonoBehaviour {
 
 		DoPlayScale();
 
-		Destroy(this.gameObject,liftTime);
+		Destroy(this.gameObject,lifeTime);
 
 	}
 

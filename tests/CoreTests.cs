@@ -11,7 +11,7 @@ public class CoreTests
         Play.Start(save: 3, highest: 5);
         Play.Do("wait 8");
         Assert.Equal(3, Data.currentID);
-        Assert.Equal(5, Data.hightLevel);
+        Assert.Equal(5, Data.highLevel);
         Assert.Equal(1, Play.Count("music"));
         Assert.Equal(10, ConnectCheck.Inst.blocks.Count);
         Assert.All(ConnectCheck.Inst.blocks, b => Assert.Equal(Vector3.one, b.localScale));
@@ -77,7 +77,7 @@ public class CoreTests
         Play.Do(ConnectCheck.Inst.blocks.Skip(1).Select(b => "move " + b.position.x + " " + b.position.y).ToArray());
         Assert.True(Data.isWin);
         Play.Do("wait 2");
-        Assert.Equal(80, Data.hightLevel);
+        Assert.Equal(80, Data.highLevel);
         Assert.Equal(1, Data.currentID);
     }
 

@@ -102,9 +102,9 @@ public class MenuTests
         Play.Do("wait 8", "click setUp", "click rightBtn", "wait 1");
         Assert.Equal(2, Data.currentID);
         Play.Do(Enumerable.Repeat("click testbtn", 9).ToArray());
-        Assert.Equal(2, Data.hightLevel);
+        Assert.Equal(2, Data.highLevel);
         Play.Do("click testbtn", "click closeBtn", "click setUp");
-        Assert.Equal(80, Data.hightLevel);
+        Assert.Equal(80, Data.highLevel);
         Assert.Equal(1f, MainUI.Inst.highLevel.value);
         Play.Do("click rightBtn", "wait 1");
         Assert.Equal(3, Data.currentID);
