@@ -34,7 +34,7 @@ public class MainUI : MonoBehaviour {
 
 	
 
-	private int time;
+	private int testClickCount;
 
 	
 
@@ -290,11 +290,11 @@ public class MainUI : MonoBehaviour {
 
 		{
 
-			time++;
+			testClickCount++;
 
 		}
 
-		if(time>=10)
+		if(testClickCount>=10)
 
 		{
 

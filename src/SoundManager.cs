@@ -64,7 +64,7 @@ public class SoundManager : MonoBehaviour {
 
 	
 
-	int a=1;
+	int putUpCount=1;
 
 	
 
@@ -254,7 +254,7 @@ public class SoundManager : MonoBehaviour {
 
 	{
 
-		if(a%2==0||Data.blockGroup.Count==1)
+		if(putUpCount%2==0||Data.blockGroup.Count==1)
 
 		{
 
@@ -266,7 +266,7 @@ public class SoundManager : MonoBehaviour {
 
 		}
 
-		a++;
+		putUpCount++;
 
 	}
 

@@ -20,27 +20,27 @@ public class Tools : MonoBehaviour {
 
 	
 
-	public static GameObject AddChild(GameObject tran,Transform parent)
+	public static GameObject AddChild(GameObject go,Transform parent)
 
 	{
 
-		tran.transform.parent=parent;
+		go.transform.parent=parent;
 
-		tran.transform.localPosition=Vector3.zero;
+		go.transform.localPosition=Vector3.zero;
 
-		tran.transform.localScale=Vector3.one;
+		go.transform.localScale=Vector3.one;
 
-		return tran;
+		return go;
 
 	}
 
-	public static void ResetPos(GameObject tran)
+	public static void ResetPos(GameObject go)
 
 	{
 
-		tran.transform.localPosition=Vector3.zero;
+		go.transform.localPosition=Vector3.zero;
 
-		tran.transform.localScale=Vector3.one;
+		go.transform.localScale=Vector3.one;
 
 	}
 
