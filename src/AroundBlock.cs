@@ -29,52 +29,37 @@ public class AroundBlock : BaseBlock
     public void AroundRayCast()
     {
         RaycastHit hit;
-        Vector2 s = new Vector2(-1, 1);
-        if (Physics.Raycast(transform.position, s, out hit, 80f))
+        if (Physics.Raycast(transform.position, new Vector2(-1, 1), out hit, 80f))
         {
             aroundBlock.Add(hit.collider.transform);
         }
-        RaycastHit hit1;
-        Vector2 s1 = new Vector2(0, 1);
-        if (Physics.Raycast(transform.position, s1, out hit1, 80f))
+        if (Physics.Raycast(transform.position, new Vector2(0, 1), out hit, 80f))
         {
-            aroundBlock.Add(hit1.collider.transform);
+            aroundBlock.Add(hit.collider.transform);
         }
-        RaycastHit hit2;
-        Vector2 s2 = new Vector2(1, 1);
-        if (Physics.Raycast(transform.position, s2, out hit2, 80f))
+        if (Physics.Raycast(transform.position, new Vector2(1, 1), out hit, 80f))
         {
-            aroundBlock.Add(hit2.collider.transform);
+            aroundBlock.Add(hit.collider.transform);
         }
-        RaycastHit hit3;
-        Vector2 s3 = new Vector2(-1, 0);
-        if (Physics.Raycast(transform.position, s3, out hit3, 80f))
+        if (Physics.Raycast(transform.position, new Vector2(-1, 0), out hit, 80f))
         {
-            aroundBlock.Add(hit3.collider.transform);
+            aroundBlock.Add(hit.collider.transform);
         }
-        RaycastHit hit4;
-        Vector2 s4 = new Vector2(1, 0);
-        if (Physics.Raycast(transform.position, s4, out hit4, 80f))
+        if (Physics.Raycast(transform.position, new Vector2(1, 0), out hit, 80f))
         {
-            aroundBlock.Add(hit4.collider.transform);
+            aroundBlock.Add(hit.collider.transform);
         }
-        RaycastHit hit5;
-        Vector2 s5 = new Vector2(-1, -1);
-        if (Physics.Raycast(transform.position, s5, out hit5, 80f))
+        if (Physics.Raycast(transform.position, new Vector2(-1, -1), out hit, 80f))
         {
-            aroundBlock.Add(hit5.collider.transform);
+            aroundBlock.Add(hit.collider.transform);
         }
-        RaycastHit hit6;
-        Vector2 s6 = new Vector2(0, -1);
-        if (Physics.Raycast(transform.position, s6, out hit6, 80f))
+        if (Physics.Raycast(transform.position, new Vector2(0, -1), out hit, 80f))
         {
-            aroundBlock.Add(hit6.collider.transform);
+            aroundBlock.Add(hit.collider.transform);
         }
-        RaycastHit hit7;
-        Vector2 s7 = new Vector2(1, -1);
-        if (Physics.Raycast(transform.position, s7, out hit7, 80f))
+        if (Physics.Raycast(transform.position, new Vector2(1, -1), out hit, 80f))
         {
-            aroundBlock.Add(hit7.collider.transform);
+            aroundBlock.Add(hit.collider.transform);
         }
     }
 

@@ -35,62 +35,47 @@ public class DeleteSideBlock : BaseBlock
         if (Data.blockGroup[Data.blockGroup.Count - 1].GetComponent<BaseBlock>().effect == "DeleteSide")
         {
             RaycastHit hit;
-            Vector3 v3 = new Vector3(1, 0, 0);
             // Each enabled direction casts up to 140 units and takes only the nearest collider. A
             // tile already in the path is skipped rather than looked past, so nothing behind it is
             // taken.
-            if (Data.blockGroup[Data.blockGroup.Count - 1].GetComponent<DeleteSideBlock>().right && Physics.Raycast(Data.blockGroup[Data.blockGroup.Count - 1].transform.position, v3, out hit, 140) && !Data.blockGroup.Contains(hit.collider.transform))
+            if (Data.blockGroup[Data.blockGroup.Count - 1].GetComponent<DeleteSideBlock>().right && Physics.Raycast(Data.blockGroup[Data.blockGroup.Count - 1].transform.position, new Vector3(1, 0, 0), out hit, 140) && !Data.blockGroup.Contains(hit.collider.transform))
             {
                 Data.blockGroup[Data.blockGroup.Count - 1].GetComponent<DeleteSideBlock>().sideObj.Add(hit.collider.transform);
             }
 
-            RaycastHit hit1;
-            Vector3 v31 = new Vector3(-1, 0, 0);
-            if (Data.blockGroup[Data.blockGroup.Count - 1].GetComponent<DeleteSideBlock>().left && Physics.Raycast(Data.blockGroup[Data.blockGroup.Count - 1].transform.position, v31, out hit1, 140) && !Data.blockGroup.Contains(hit1.collider.transform))
+            if (Data.blockGroup[Data.blockGroup.Count - 1].GetComponent<DeleteSideBlock>().left && Physics.Raycast(Data.blockGroup[Data.blockGroup.Count - 1].transform.position, new Vector3(-1, 0, 0), out hit, 140) && !Data.blockGroup.Contains(hit.collider.transform))
             {
-                Data.blockGroup[Data.blockGroup.Count - 1].GetComponent<DeleteSideBlock>().sideObj.Add(hit1.collider.transform);
+                Data.blockGroup[Data.blockGroup.Count - 1].GetComponent<DeleteSideBlock>().sideObj.Add(hit.collider.transform);
             }
 
-            RaycastHit hit2;
-            Vector3 v32 = new Vector3(0, 1, 0);
-            if (Data.blockGroup[Data.blockGroup.Count - 1].GetComponent<DeleteSideBlock>().up && Physics.Raycast(Data.blockGroup[Data.blockGroup.Count - 1].transform.position, v32, out hit2, 140) && !Data.blockGroup.Contains(hit2.collider.transform))
+            if (Data.blockGroup[Data.blockGroup.Count - 1].GetComponent<DeleteSideBlock>().up && Physics.Raycast(Data.blockGroup[Data.blockGroup.Count - 1].transform.position, new Vector3(0, 1, 0), out hit, 140) && !Data.blockGroup.Contains(hit.collider.transform))
             {
-                Data.blockGroup[Data.blockGroup.Count - 1].GetComponent<DeleteSideBlock>().sideObj.Add(hit2.collider.transform);
+                Data.blockGroup[Data.blockGroup.Count - 1].GetComponent<DeleteSideBlock>().sideObj.Add(hit.collider.transform);
             }
 
-            RaycastHit hit3;
-            Vector3 v33 = new Vector3(0, -1, 0);
-            if (Data.blockGroup[Data.blockGroup.Count - 1].GetComponent<DeleteSideBlock>().down && Physics.Raycast(Data.blockGroup[Data.blockGroup.Count - 1].transform.position, v33, out hit3, 140) && !Data.blockGroup.Contains(hit3.collider.transform))
+            if (Data.blockGroup[Data.blockGroup.Count - 1].GetComponent<DeleteSideBlock>().down && Physics.Raycast(Data.blockGroup[Data.blockGroup.Count - 1].transform.position, new Vector3(0, -1, 0), out hit, 140) && !Data.blockGroup.Contains(hit.collider.transform))
             {
-                Data.blockGroup[Data.blockGroup.Count - 1].GetComponent<DeleteSideBlock>().sideObj.Add(hit3.collider.transform);
+                Data.blockGroup[Data.blockGroup.Count - 1].GetComponent<DeleteSideBlock>().sideObj.Add(hit.collider.transform);
             }
 
-            RaycastHit hit4;
-            Vector3 v34 = new Vector3(-1, 1, 0);
-            if (Data.blockGroup[Data.blockGroup.Count - 1].GetComponent<DeleteSideBlock>().left_up && Physics.Raycast(Data.blockGroup[Data.blockGroup.Count - 1].transform.position, v34, out hit4, 140) && !Data.blockGroup.Contains(hit4.collider.transform))
+            if (Data.blockGroup[Data.blockGroup.Count - 1].GetComponent<DeleteSideBlock>().left_up && Physics.Raycast(Data.blockGroup[Data.blockGroup.Count - 1].transform.position, new Vector3(-1, 1, 0), out hit, 140) && !Data.blockGroup.Contains(hit.collider.transform))
             {
-                Data.blockGroup[Data.blockGroup.Count - 1].GetComponent<DeleteSideBlock>().sideObj.Add(hit4.collider.transform);
+                Data.blockGroup[Data.blockGroup.Count - 1].GetComponent<DeleteSideBlock>().sideObj.Add(hit.collider.transform);
             }
 
-            RaycastHit hit5;
-            Vector3 v35 = new Vector3(-1, -1, 0);
-            if (Data.blockGroup[Data.blockGroup.Count - 1].GetComponent<DeleteSideBlock>().left_down && Physics.Raycast(Data.blockGroup[Data.blockGroup.Count - 1].transform.position, v35, out hit5, 140) && !Data.blockGroup.Contains(hit5.collider.transform))
+            if (Data.blockGroup[Data.blockGroup.Count - 1].GetComponent<DeleteSideBlock>().left_down && Physics.Raycast(Data.blockGroup[Data.blockGroup.Count - 1].transform.position, new Vector3(-1, -1, 0), out hit, 140) && !Data.blockGroup.Contains(hit.collider.transform))
             {
-                Data.blockGroup[Data.blockGroup.Count - 1].GetComponent<DeleteSideBlock>().sideObj.Add(hit5.collider.transform);
+                Data.blockGroup[Data.blockGroup.Count - 1].GetComponent<DeleteSideBlock>().sideObj.Add(hit.collider.transform);
             }
 
-            RaycastHit hit6;
-            Vector3 v36 = new Vector3(1, 1, 0);
-            if (Data.blockGroup[Data.blockGroup.Count - 1].GetComponent<DeleteSideBlock>().right_up && Physics.Raycast(Data.blockGroup[Data.blockGroup.Count - 1].transform.position, v36, out hit6, 140) && !Data.blockGroup.Contains(hit6.collider.transform))
+            if (Data.blockGroup[Data.blockGroup.Count - 1].GetComponent<DeleteSideBlock>().right_up && Physics.Raycast(Data.blockGroup[Data.blockGroup.Count - 1].transform.position, new Vector3(1, 1, 0), out hit, 140) && !Data.blockGroup.Contains(hit.collider.transform))
             {
-                Data.blockGroup[Data.blockGroup.Count - 1].GetComponent<DeleteSideBlock>().sideObj.Add(hit6.collider.transform);
+                Data.blockGroup[Data.blockGroup.Count - 1].GetComponent<DeleteSideBlock>().sideObj.Add(hit.collider.transform);
             }
 
-            RaycastHit hit7;
-            Vector3 v37 = new Vector3(1, -1, 0);
-            if (Data.blockGroup[Data.blockGroup.Count - 1].GetComponent<DeleteSideBlock>().right_down && Physics.Raycast(Data.blockGroup[Data.blockGroup.Count - 1].transform.position, v37, out hit7, 140) && !Data.blockGroup.Contains(hit7.collider.transform))
+            if (Data.blockGroup[Data.blockGroup.Count - 1].GetComponent<DeleteSideBlock>().right_down && Physics.Raycast(Data.blockGroup[Data.blockGroup.Count - 1].transform.position, new Vector3(1, -1, 0), out hit, 140) && !Data.blockGroup.Contains(hit.collider.transform))
             {
-                Data.blockGroup[Data.blockGroup.Count - 1].GetComponent<DeleteSideBlock>().sideObj.Add(hit7.collider.transform);
+                Data.blockGroup[Data.blockGroup.Count - 1].GetComponent<DeleteSideBlock>().sideObj.Add(hit.collider.transform);
             }
 
             // Hit tiles are marked unconnectable and shrunk. BackClear undoes both for the same

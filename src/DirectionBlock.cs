@@ -278,15 +278,13 @@ public class DirectionBlock : BaseBlock
         {
             correctBlock.Add(hit.collider.transform);
         }
-        RaycastHit hit1;
-        if (Physics.Raycast(Data.blockGroup[Data.blockGroup.Count - 1].transform.position, error1, out hit1, 140) && !Data.blockGroup.Contains(hit1.collider.transform))
+        if (Physics.Raycast(Data.blockGroup[Data.blockGroup.Count - 1].transform.position, error1, out hit, 140) && !Data.blockGroup.Contains(hit.collider.transform))
         {
-            errorBlock.Add(hit1.collider.transform);
+            errorBlock.Add(hit.collider.transform);
         }
-        RaycastHit hit2;
-        if (Physics.Raycast(Data.blockGroup[Data.blockGroup.Count - 1].transform.position, error2, out hit2, 140) && !Data.blockGroup.Contains(hit2.collider.transform))
+        if (Physics.Raycast(Data.blockGroup[Data.blockGroup.Count - 1].transform.position, error2, out hit, 140) && !Data.blockGroup.Contains(hit.collider.transform))
         {
-            errorBlock.Add(hit2.collider.transform);
+            errorBlock.Add(hit.collider.transform);
         }
         if (correctBlock.Count != 0)
         {

@@ -52,9 +52,7 @@ public class RayCast : MonoBehaviour {
 
 	{
 
-		var ray1=cam.ScreenPointToRay(Input.mousePosition);
-
-		mousePos=ray1.origin;
+		mousePos=cam.ScreenPointToRay(Input.mousePosition).origin;
 
 		dis=new Vector2(mousePos.x-Data.blockGroup[Data.blockGroup.Count-1].transform.position.x,mousePos.y-Data.blockGroup[Data.blockGroup.Count-1].transform.position.y);
 
@@ -62,15 +60,13 @@ public class RayCast : MonoBehaviour {
 
 		{
 
-			RaycastHit hit1;
+			RaycastHit hit;
 
-			if(Physics.Raycast(Data.blockGroup[Data.blockGroup.Count-1].transform.position,new Vector2(1,0),out hit1,dis.x))
+			if(Physics.Raycast(Data.blockGroup[Data.blockGroup.Count-1].transform.position,new Vector2(1,0),out hit,dis.x))
 
 			{
 
-				Transform tran=hit1.collider.transform;
-
-				ConnectCheck.Inst.AddBlock(tran);
+				ConnectCheck.Inst.AddBlock(hit.collider.transform);
 
 			}
 
@@ -80,15 +76,13 @@ public class RayCast : MonoBehaviour {
 
 		{
 
-			RaycastHit hit2;
+			RaycastHit hit;
 
-			if(Physics.Raycast(Data.blockGroup[Data.blockGroup.Count-1].transform.position,new Vector2(-1,0),out hit2,Mathf.Abs(dis.x)))
+			if(Physics.Raycast(Data.blockGroup[Data.blockGroup.Count-1].transform.position,new Vector2(-1,0),out hit,Mathf.Abs(dis.x)))
 
 			{
 
-				Transform tran=hit2.collider.transform;
-
-				ConnectCheck.Inst.AddBlock(tran);
+				ConnectCheck.Inst.AddBlock(hit.collider.transform);
 
 			}
 
@@ -102,15 +96,13 @@ public class RayCast : MonoBehaviour {
 
 		{
 
-			RaycastHit hit3;
+			RaycastHit hit;
 
-			if(Physics.Raycast(Data.blockGroup[Data.blockGroup.Count-1].transform.position,new Vector2(0,1),out hit3,dis.y))
+			if(Physics.Raycast(Data.blockGroup[Data.blockGroup.Count-1].transform.position,new Vector2(0,1),out hit,dis.y))
 
 			{
 
-				Transform tran=hit3.collider.transform;
-
-				ConnectCheck.Inst.AddBlock(tran);
+				ConnectCheck.Inst.AddBlock(hit.collider.transform);
 
 			}
 
@@ -120,15 +112,13 @@ public class RayCast : MonoBehaviour {
 
 		{
 
-			RaycastHit hit4;
+			RaycastHit hit;
 
-			if(Physics.Raycast(Data.blockGroup[Data.blockGroup.Count-1].transform.position,new Vector2(0,-1),out hit4,Mathf.Abs(dis.y)))
+			if(Physics.Raycast(Data.blockGroup[Data.blockGroup.Count-1].transform.position,new Vector2(0,-1),out hit,Mathf.Abs(dis.y)))
 
 			{
 
-				Transform tran=hit4.collider.transform;
-
-				ConnectCheck.Inst.AddBlock(tran);
+				ConnectCheck.Inst.AddBlock(hit.collider.transform);
 
 			}
 

@@ -12,9 +12,7 @@ public class Tools : MonoBehaviour {
 
 	{
 
-		float dis=Vector3.Distance(a.transform.localPosition,b.transform.localPosition);//获取两点距离
-
-		return dis;
+		return Vector3.Distance(a.localPosition,b.localPosition);//获取两点距离
 
 	}
 
