@@ -15,7 +15,7 @@ public class Global : MonoBehaviour
     public void LoadLevelScene()
     {
         Application.LoadLevel(Data.currentID);
-        MainUI.Inst.setUp.GetComponent<UnityEngine.Collider>().enabled = true;
+        MainUI.Inst.setUp.GetComponent<Collider>().enabled = true;
     }
 
     public void ResetLevel()

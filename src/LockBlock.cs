@@ -35,8 +35,8 @@ public class LockBlock : BaseBlock
     // 方块扩大动画
     public override void DoPlaySpriteScale(Vector3 start, Vector3 finish, string str)
     {
-        child.transform.localScale = Vector3.zero;
-        child.transform.GetComponent<UISprite>().spriteName = str;
+        child.localScale = Vector3.zero;
+        child.GetComponent<UISprite>().spriteName = str;
         DOTween.To(() => start, x => start = x, finish, 0.15f)
        .OnUpdate(() => { child.localScale = start; });
     }

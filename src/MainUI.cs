@@ -48,7 +48,7 @@ public class MainUI : MonoBehaviour {
 
 		funcGroup.SetActive(false);
 
-		allValue=allLevel.GetComponent<UISprite>().width;
+		allValue=allLevel.width;
 
 		singleLength=0.0125f;
 

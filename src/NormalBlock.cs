@@ -27,8 +27,8 @@ public class NormalBlock : BaseBlock
     // 方块扩大动画
     public override void DoPlaySpriteScale(Vector3 start, Vector3 finish, string str)
     {
-        child.transform.localScale = Vector3.zero;
-        child.transform.GetComponent<UISprite>().spriteName = str;
+        child.localScale = Vector3.zero;
+        child.GetComponent<UISprite>().spriteName = str;
         tween = DOTween.To(() => start, x => start = x, finish, 0.2f)
        .OnUpdate(() => { child.localScale = start; }).SetEase(Ease.InOutCubic);
     }

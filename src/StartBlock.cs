@@ -31,11 +31,11 @@ public class StartBlock : BaseBlock
                 StopCoroutine("DoStartAnim");
                 if (ring01 != null)
                 {
-                    GameObject.Destroy(ring01);
+                    Destroy(ring01);
                 }
                 if (ring02 != null)
                 {
-                    GameObject.Destroy(ring02);
+                    Destroy(ring02);
                 }
                 ConnectCheck.Inst.AddBlock(transform);
             }
@@ -55,9 +55,9 @@ public class StartBlock : BaseBlock
         while (!isFirst)
         {
             SoundManager.Inst.StartBlockTip();
-            ring01 = Tools.AddChild(GameObject.Instantiate<GameObject>(spread), transform);
+            ring01 = Tools.AddChild(Instantiate(spread), transform);
             yield return new WaitForSeconds(1f);
-            ring02 = Tools.AddChild(GameObject.Instantiate<GameObject>(spread), transform);
+            ring02 = Tools.AddChild(Instantiate(spread), transform);
             yield return new WaitForSeconds(4f);
         }
     }
